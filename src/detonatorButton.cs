@@ -114,7 +114,6 @@ public class detonatorButton : MonoBehaviour
     {
 		interactionAllowed_sub = false;
 		yield return new WaitForSeconds(0.1f);
-		interactionAllowed = true;
 		interactionAllowed_sub = true;
 	}
 
