@@ -15,7 +15,6 @@ namespace UnityEngine
         internal List<Transform> children = new List<Transform>();
 
         public Transform parent => parentTransform;
-        public int childCount => children.Count;
         internal Vector3 lossyScale => parent == null ? localScale : Vector3.Scale(parent.lossyScale, localScale);
 
         public void SetParent(Transform newParent, bool worldPositionStays)
@@ -300,8 +299,7 @@ namespace UnityEngine
 
     public enum FilterMode
     {
-        Point,
-        Bilinear
+        Point
     }
 
     /// <summary>An image held as pixels, row by row from the bottom.</summary>

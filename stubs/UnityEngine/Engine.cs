@@ -161,12 +161,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            Engine.toDestroy.Add(obj as GameObject ?? ((Component)obj).gameObject);
-        }
-
-        public override string ToString()
-        {
-            return name;
+            Engine.toDestroy.Add((GameObject)obj);
         }
     }
 

@@ -12,12 +12,15 @@ namespace UnityEngine
         public string text
         {
             get => value;
-            set
-            {
-                if (this.value != value)
-                    Engine.Report("text " + name + ": " + value);
-                this.value = value;
-            }
+            set => this.value = Change(this, this.value, value);
+        }
+
+        /// <summary>Reports a text that really changes; some scripts set the same text every frame.</summary>
+        internal static string Change(Component owner, string old, string value)
+        {
+            if (old != value)
+                Engine.Report("text " + owner.name + ": " + value);
+            return value;
         }
     }
 }
@@ -46,12 +49,7 @@ namespace TMPro
         public string text
         {
             get => value;
-            set
-            {
-                if (this.value != value)
-                    Engine.Report("text " + name + ": " + value);
-                this.value = value;
-            }
+            set => this.value = TextMesh.Change(this, this.value, value);
         }
     }
 }
