@@ -111,7 +111,6 @@ public static class Scenes
         dispenser.pos_standing = Obj("pos_standing", position: new Vector3(-5, 1, 0));
         dispenser.pos_sitting = Obj("pos_sitting", position: new Vector3(-5, 0.6f, 0.5f), rotation: Quaternion.Euler(0, 180, 0));
         dispenser.rot_forward = Obj("rot_forward", rotation: Quaternion.Euler(0, 180, 0));
-        dispenser.speaker_music = Speaker("speaker_music");
         dispenser.uibutton_bowl = Button<buttonBranchDispenser>("ui_bowl", null, false, b => b.Press, b => b.HoverEnter, b => b.HoverExit).gameObject;
         buttonBranchDispenser machine = Button<buttonBranchDispenser>("ui_dispenser", null, true, b => b.Press, b => b.HoverEnter, b => b.HoverExit);
         machine.machine = true;
