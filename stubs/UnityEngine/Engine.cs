@@ -88,7 +88,7 @@ namespace UnityEngine
 
         static bool Live(MonoBehaviour b)
         {
-            return b.enabled && !b.gameObject.destroyed && b.gameObject.activeInHierarchy;
+            return b.enabled && b.gameObject.activeInHierarchy;
         }
 
         static void Remove(GameObject o)
@@ -99,7 +99,7 @@ namespace UnityEngine
                 Remove(child.gameObject);
         }
 
-        internal static void Call(object target, string name)
+        static void Call(object target, string name)
         {
             Type type = target.GetType();
             if (!methods.TryGetValue((type, name), out MethodInfo method))
@@ -254,7 +254,7 @@ namespace UnityEngine
         /// <summary>Resumes the routine when its wait is over; false once it has ended or stopped.</summary>
         internal bool Step()
         {
-            bool alive = !owner.gameObject.destroyed && owner.gameObject.activeInHierarchy;
+            bool alive = owner.gameObject.activeInHierarchy;
             if (alive && Engine.frame >= resumeFrame && Time.time + 0.0001f >= resumeAt)
             {
                 alive = routine.MoveNext();
