@@ -161,7 +161,7 @@ public class JobTests
         Host.Get<phoneManager>().dialogueIndex = 1;
         main.turnIndex = 2;
         main.EnemyTurn_New();
-        game.Type("wait 16");
+        game.Type("wait 18"); // at most 17.8 s: five marks of up to 2 s each, 4 s, then the ring
         Assert.True(game.Saw("sound speaker_phonering: sound_phonering"));
         game.Type("click ui_phone", "wait 36");
         Assert.True(game.Saw("text subtitles: It's building C7. Please-"));
@@ -349,7 +349,7 @@ public class JobTests
         main.EnemyTurn();
         Assert.Equal(5, main.groupArray_enemy.Distinct().Count());
         Assert.Empty(main.availableSelectionEnemy);
-        game.Type("wait 16");
+        game.Type("wait 17"); // at most 16 s: five marks of up to 2 s each, then 6 s
         Assert.True(game.Saw("hide apt_player side 11") && game.Saw("hide apt_player side 52"));
         Assert.Equal(23, main.buildingsLeft_player);
         Assert.True(game.Saw("cursor shown"));

@@ -48,7 +48,7 @@ public class RuleTests
         detonatorButtonMain main = Host.Get<detonatorButtonMain>();
         main.turnIndex = 2;
         main.EnemyTurn_New();
-        game.Type("wait 16");
+        game.Type("wait 18"); // at most 17.8 s: five marks of up to 2 s each, 4 s, then the ring
         Assert.DoesNotContain(game.Lines, l => l.Contains("show wreck_"));
         Assert.Equal(25, main.buildingsLeft_player);
         Assert.True(Host.Get<phoneManager>().interactionAllowed);
