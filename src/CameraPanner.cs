@@ -57,6 +57,7 @@ public class CameraPanner : MonoBehaviour
         activeDirection = v;
         // Only "drawer" and "drawer to outside" also move the camera; the others rotate in place.
         // An unknown string leaves nextRot as it was and still pans and plays the sound.
+        changingpos = false;
         switch (v)
         {
             case "outside":
@@ -81,8 +82,6 @@ public class CameraPanner : MonoBehaviour
                 nextRot = view_drawer.transform.localRotation;
                 currentPos = cam.transform.localPosition;
                 nextPos = view_drawer.transform.localPosition;
-                // changingpos never resets, so later rotation-only pans keep lerping position
-                // toward the last nextPos.
                 changingpos = true;
                 break;
             case "drawer to outside":
@@ -103,8 +102,6 @@ public class CameraPanner : MonoBehaviour
         speaker_pan.Play();
         // Runs one step right away so the motion begins on the same frame as the call.
         Pan();
-        // Each call starts its own timer, so a quick second pan can be stopped early by the first
-        // one's timer.
         StartCoroutine(JankPreventer());
     }
 
@@ -126,8 +123,12 @@ public class CameraPanner : MonoBehaviour
 
     IEnumerator JankPreventer()
     {
-        // The extra 0.1 s lets t reach 1 before motion stops.
+        // The extra 0.1 s lets t reach 1 before motion stops. A pan started after this one has not
+        // run its duration yet, and is left to its own timer.
         yield return new WaitForSeconds(duration + 0.1f);
-        moving = false;
+        if (elapsed >= duration)
+        {
+            moving = false;
+        }
     }
 }

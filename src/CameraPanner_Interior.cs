@@ -69,9 +69,11 @@ public class CameraPanner_Interior : MonoBehaviour
 
     IEnumerator JankPreventer()
     {
-        // Each StartPan starts its own timer, so overlapping pans can end before their full
-        // duration.
+        // A pan started after this one has not run its duration yet, and is left to its own timer.
         yield return new WaitForSeconds(duration + 0.1f);
-        moving = false;
+        if (elapsed >= duration)
+        {
+            moving = false;
+        }
     }
 }

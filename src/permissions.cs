@@ -27,6 +27,6 @@ public class permissions : MonoBehaviour
     {
         playerController.enabled = false;
         mouseLookScript.playerCanLookAround = false;
-        footstepScript.footstepsEnabled = true;
+        footstepScript.footstepsEnabled = false;
     }
 }

@@ -31,20 +31,20 @@ public class speakerControls : MonoBehaviour
     }
 
     /// <summary>
-    /// Lerp clamps t to 0..1. Example: with duration 2, after 0.5 s the volume is a quarter of the
-    /// way from minVol to maxVol. After 2 s it holds at maxVol. The flag stays set, so the target
-    /// keeps being reapplied.
+    /// A fade goes on from the current volume. Lerp clamps t to 0..1. Example: with duration 2, from
+    /// minVol, after 0.5 s the volume is a quarter of the way to maxVol. After 2 s it holds at
+    /// maxVol. The flag stays set, so the target keeps being reapplied.
     /// </summary>
     public void FadeIn()
     {
-        elapsed = 0f;
+        elapsed = Mathf.InverseLerp(minVol, maxVol, source.volume) * duration;
         fadingOut = false;
         fadingIn = true;
     }
 
     public void FadeOut()
     {
-        elapsed = 0f;
+        elapsed = Mathf.InverseLerp(maxVol, minVol, source.volume) * duration;
         fadingIn = false;
         fadingOut = true;
     }

@@ -95,7 +95,8 @@ public class transition : MonoBehaviour
     }
 
     /// <summary>
-    /// Alpha rises by transitionSpeed per second. Example: a speed of 0.5 takes 2 s from 0 to 1.
+    /// Alpha rises by transitionSpeed per second, transitionSpeed_white for the white fade.
+    /// Example: a speed of 0.5 takes 2 s from 0 to 1.
     /// </summary>
     void FadingToBlack()
     {
@@ -112,15 +113,12 @@ public class transition : MonoBehaviour
         }
         else
         {
-            // This overwrite persists, so later black and clearing fades also run at the white
-            // speed.
-            transitionSpeed = transitionSpeed_white;
             if (color.a < 1f)
             {
                 color.r = 255;
                 color.g = 255;
                 color.b = 255;
-                color.a += Time.deltaTime * transitionSpeed;
+                color.a += Time.deltaTime * transitionSpeed_white;
             }
         }
     }

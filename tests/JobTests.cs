@@ -59,6 +59,16 @@ public class JobTests
         Assert.True(game.Saw("text subtitles: I have no idea.") && game.Saw("text subtitles: I should check the roof."));
         Assert.Equal(2, game.Count("sound speaker_pan: sound_pan"));
         Assert.True(Host.Get<CharacterController>().enabled);
+
+        // A pan started over another still reaches its own target.
+        game = new Host("interior");
+        game.Type("wait 1");
+        CameraPanner_Interior panner = Host.Get<CameraPanner_Interior>();
+        panner.StartPan("peers");
+        game.Type("wait 0.5");
+        panner.StartPan("tray");
+        game.Type("wait 1.2");
+        Assert.True(Vector3.Distance(panner.view_tray.transform.localRotation.eulerAngles, panner.cam.transform.localRotation.eulerAngles) < 0.1f);
     }
 
     [Fact]
@@ -109,6 +119,20 @@ public class JobTests
         Assert.True(game.Saw("text subtitles: The rules are simple:"));
         game.Type("click ui_phone", "wait 2");
         Assert.True(game.Saw("sound speaker_standalone: sound_putdown") && game.Saw("show uiparent_detonator"));
+
+        // A pan started over another reaches its own target; a turn after the drawer keeps the place.
+        CameraPanner panner = Host.Get<CameraPanner>();
+        Transform cam = panner.cam.transform;
+        panner.StartPan("phone");
+        game.Type("wait 0.5");
+        panner.StartPan("detonator");
+        game.Type("wait 1.2");
+        Assert.True(Vector3.Distance(panner.view_detonator.transform.localRotation.eulerAngles, cam.localRotation.eulerAngles) < 0.1f);
+        panner.StartPan("drawer");
+        game.Type("wait 1.2");
+        panner.StartPan("outside");
+        game.Type("wait 0.5");
+        Assert.Equal(panner.view_drawer.transform.localPosition, cam.localPosition);
     }
 
     [Fact]
@@ -283,6 +307,17 @@ public class JobTests
         fade.FadeToOpaque();
         Engine.Run(0.6f);
         Assert.True(fade.viewblocker.color.a <= 0f);
+
+        // A second fade-out starts from the volume reached; a white fade keeps its own speed.
+        speaker.FadeOut();
+        Engine.Run(0.1f);
+        Assert.Equal(0f, o.GetComponent<AudioSource>().volume, 1);
+        fade.transitionSpeed_white = 4f;
+        fade.FadeToWhite();
+        Engine.Run(0.3f);
+        fade.FadeToOpaque();
+        Engine.Run(0.3f);
+        Assert.Equal(0.4f, fade.color.a, 1);
     }
 
     [Fact]
@@ -321,7 +356,7 @@ public class JobTests
         rights.mouseLookScript.playerBody = player.transform;
         rights.footstepScript = player.AddComponent<footstep>();
         rights.disablePlayer();
-        Assert.False(rights.playerController.enabled || rights.mouseLookScript.playerCanLookAround);
+        Assert.False(rights.playerController.enabled || rights.mouseLookScript.playerCanLookAround || rights.footstepScript.footstepsEnabled);
         rights.enablePlayerExceptController();
         Assert.True(!rights.playerController.enabled && rights.mouseLookScript.playerCanLookAround);
         rights.enablePlayer();

@@ -187,6 +187,7 @@ namespace UnityEngine
         public static float Clamp(float value, float min, float max) => Math.Min(Math.Max(value, min), max);
         public static int Clamp(int value, int min, int max) => Math.Min(Math.Max(value, min), max);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp(t, 0f, 1f);
+        public static float InverseLerp(float a, float b, float value) => a == b ? 0f : Clamp((value - a) / (b - a), 0f, 1f);
     }
 
     public static class Random
