@@ -34,19 +34,19 @@ namespace Assets.Scripts.Cam.Effects
         {
             for (int i = 0; i < gradings.Count; i++)
             {
-                PaletteGrading ideant = i == 0 ? null : gradings[i - 1];
-                PaletteGrading actual = gradings[i];
-                PaletteGrading ideSeg = i == gradings.Count - 1 ? null : gradings[i + 1];
+                PaletteGrading previous = i == 0 ? null : gradings[i - 1];
+                PaletteGrading current = gradings[i];
+                PaletteGrading next = i == gradings.Count - 1 ? null : gradings[i + 1];
 
-                if (ideant != null)
-                    actual.c1B = Color.Lerp(ideant.c2, actual.c1, 1 - actual.blending);
+                if (previous != null)
+                    current.c1B = Color.Lerp(previous.c2, current.c1, 1 - current.blending);
                 else
-                    actual.c1B = actual.c1;
+                    current.c1B = current.c1;
 
-                if (ideSeg != null)
-                    actual.c2B = Color.Lerp(actual.c2, ideSeg.c1, actual.blending);
+                if (next != null)
+                    current.c2B = Color.Lerp(current.c2, next.c1, current.blending);
                 else
-                    actual.c2B = actual.c2;
+                    current.c2B = current.c2;
             }
         }
 
