@@ -22,7 +22,7 @@ public class buttonBranch : MonoBehaviour
         // runs.
         branch = GameObject.Find(correspondingName).GetComponent<detonatorButton>();
 
-        gameObject.GetComponent<UnityEngine.UI.Image>().color = new Color32((byte)0, (byte)0, (byte)0, (byte)0);
+        gameObject.GetComponent<UnityEngine.UI.Image>().color = new Color32(0, 0, 0, 0);
     }
 
     public void Press()

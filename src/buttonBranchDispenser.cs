@@ -23,7 +23,7 @@ public class buttonBranchDispenser : MonoBehaviour
     void Start()
     {
         // Fully transparent, but the Image can still receive pointer events.
-        gameObject.GetComponent<UnityEngine.UI.Image>().color = new Color32((byte)0, (byte)0, (byte)0, (byte)0);
+        gameObject.GetComponent<UnityEngine.UI.Image>().color = new Color32(0, 0, 0, 0);
     }
 
     public void Press()
