@@ -52,8 +52,7 @@ public class detonatorButton : MonoBehaviour
 		if (interactionAllowed && interactionAllowed_sub)
 		{
 			StartCoroutine(VisualToggle());
-			float randomValue = Random.Range(0.8f, 1f);
-			speaker_buttons.pitch = randomValue;
+			speaker_buttons.pitch = Random.Range(0.8f, 1f);
 			speaker_buttons.Play();
 
 			if (!isCheckmark)

@@ -275,28 +275,22 @@ public class detonatorButtonMain : MonoBehaviour
 		switch (turnIndex)
         {
 			case 1:
-				int val_1 = detonation.detonationArray_1.Length;
-				StartCoroutine(EnemyEndOfTurn(val_1));
+				StartCoroutine(EnemyEndOfTurn(detonation.detonationArray_1.Length));
 				break;
 			case 2:
-				int val_2 = 0;
-				StartCoroutine(EnemyEndOfTurn(val_2));
+				StartCoroutine(EnemyEndOfTurn(0));
 				break;
 			case 3:
-				int val_3 = detonation.detonationArray_2.Length;
-				StartCoroutine(EnemyEndOfTurn(val_3));
+				StartCoroutine(EnemyEndOfTurn(detonation.detonationArray_2.Length));
 				break;
 			case 4:
-				int val_4 = detonation.detonationArray_3.Length;
-				StartCoroutine(EnemyEndOfTurn(val_4));
+				StartCoroutine(EnemyEndOfTurn(detonation.detonationArray_3.Length));
 				break;
 			case 5:
-				int val_5 = detonation.detonationArray_4.Length;
-				StartCoroutine(EnemyEndOfTurn(val_5));
+				StartCoroutine(EnemyEndOfTurn(detonation.detonationArray_4.Length));
 				break;
 			case 6:
-				int val_6 = detonation.detonationArray_5.Length;
-				StartCoroutine(EnemyEndOfTurn(val_6));
+				StartCoroutine(EnemyEndOfTurn(detonation.detonationArray_5.Length));
 				break;
 		}
     }
@@ -305,8 +299,7 @@ public class detonatorButtonMain : MonoBehaviour
     {
 		for (int i = 0; i < groupArray_enemy.Length; i++)
         {
-			float randomValue = Random.Range(0.5f, 2f);
-			yield return new WaitForSeconds(randomValue);
+			yield return new WaitForSeconds(Random.Range(0.5f, 2f));
 			marks[i].SetActive(true);
 		}
 		yield return new WaitForSeconds(1f);
@@ -408,8 +401,7 @@ public class detonatorButtonMain : MonoBehaviour
         {
 			// Draws five distinct cells, since each pick is removed from availableSelectionEnemy.
 			// The list must hold at least five entries.
-			int randomValue = Random.Range(0, availableSelectionEnemy.Count);
-			groupArray_enemy[i] = availableSelectionEnemy[randomValue];
+			groupArray_enemy[i] = availableSelectionEnemy[Random.Range(0, availableSelectionEnemy.Count)];
 			availableSelectionEnemy.Remove(groupArray_enemy[i]);
 		}
 
@@ -433,8 +425,7 @@ public class detonatorButtonMain : MonoBehaviour
     {
 		for (int i = 0; i < groupArray_enemy.Length; i++)
         {
-			float randomValue = Random.Range(0.5f, 2f);
-			yield return new WaitForSeconds(randomValue);
+			yield return new WaitForSeconds(Random.Range(0.5f, 2f));
 			marks[i].SetActive(true);
 		}
 		yield return new WaitForSeconds(2f);

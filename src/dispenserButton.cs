@@ -32,8 +32,7 @@ public class dispenserButton : MonoBehaviour
     {
         StartCoroutine(VisualToggle());
         // A random pitch between 0.8 and 1 keeps repeated presses from sounding identical.
-        float randomValue = Random.Range(0.8f, 1f);
-        speaker_buttons.pitch = randomValue;
+        speaker_buttons.pitch = Random.Range(0.8f, 1f);
         speaker_buttons.Play();
     }
 
