@@ -51,7 +51,7 @@ public class Dispenser : MonoBehaviour
     /// <summary>
     /// Set on the first sit so the distance check in Update triggers it only once.
     /// </summary>
-    bool d;
+    bool seated;
     private void Start()
     {
         // Look and movement stay off until the intro ends. The cursor is shown only after the
@@ -168,10 +168,10 @@ public class Dispenser : MonoBehaviour
         // threshold is a world-space distance between player and checker.
         if (Vector3.Distance(player.transform.position, checker.transform.position) < threshold)
         {
-            if (!d)
+            if (!seated)
             {
                 SitTheFuckDown();
-                d = true;
+                seated = true;
             }
         }
     }

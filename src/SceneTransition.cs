@@ -16,9 +16,9 @@ public class SceneTransition : MonoBehaviour
     public float threshold;
 
     /// <summary>
-    /// fs keeps the outro from starting more than once.
+    /// outroStarted keeps the outro from starting more than once.
     /// </summary>
-    bool fs;
+    bool outroStarted;
     private void Update()
     {
         CheckDistance();
@@ -28,10 +28,10 @@ public class SceneTransition : MonoBehaviour
     {
         if(Vector3.Distance(checker.transform.position, player.transform.position) < threshold)
         {
-            if(!fs)
+            if(!outroStarted)
             {
                 StartCoroutine(OutroSequence());
-                fs = true;
+                outroStarted = true;
             }
             
         }

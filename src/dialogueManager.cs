@@ -186,9 +186,9 @@ public class dialogueManager : MonoBehaviour
         int randomValue = Random.Range(0, detonator.availableBuildingsList_enemy.Count);
         // Cell keys are row then column, so 37 means row 3 and column 7 and is spoken as "C7". Any
         // key with no case here leaves finalstring unchanged.
-        int buildingString = int.Parse(detonator.availableBuildingsList_enemy[randomValue]);
+        int buildingKey = int.Parse(detonator.availableBuildingsList_enemy[randomValue]);
 
-        switch (buildingString)
+        switch (buildingKey)
         {
             case 13:
                 finalstring = "A3";

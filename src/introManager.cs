@@ -30,7 +30,7 @@ public class introManager : MonoBehaviour
     public AudioClip[] dialogue;
     public float helispeed_1;
     bool moving;
-    bool moving2;
+    bool movingSideways;
 
     // Start is called before the first frame update
     void Start()
@@ -67,7 +67,7 @@ public class introManager : MonoBehaviour
         cam1.enabled = false;
         cam2.enabled = true;
         // From here HeliMovement moves the helicopter sideways instead of up.
-        moving2 = true;
+        movingSideways = true;
         helicopter.transform.position = pos2.transform.position;
         helicopter.transform.rotation = pos2.transform.rotation;
         helicopter_true.transform.localScale = new Vector3(28, 28, 28);
@@ -119,7 +119,7 @@ public class introManager : MonoBehaviour
     {
         if (moving == true)
         {
-            if (moving2 == false)
+            if (movingSideways == false)
             {
                 helicopter.transform.position += Vector3.up * Time.deltaTime * helispeed_1;
             }
