@@ -65,8 +65,6 @@ public class phoneManager : MonoBehaviour
             speaker_phonering.Stop();
         }
 
-        // Every path through HangUp clears interactionAllowed, so another caller has to set it
-        // true before the next Interact.
         cursormanager.SetCursor(false);
 
         StartCoroutine(Pickup_coroutine());
