@@ -2,7 +2,6 @@
 // one command a line from standard input and runs the game's frames, until `quit`, the game quits or
 // the input ends.
 using System;
-using System.Collections;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;

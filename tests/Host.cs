@@ -25,7 +25,7 @@ public class Host
     }
 
     /// <summary>Whether a reported line, its time left out, reads so.</summary>
-    public bool Saw(string line) => Lines.Any(l => l.Substring(l.IndexOf(' ') + 1) == line);
+    public bool Saw(string line) => Count(line) > 0;
 
     public int Count(string line) => Lines.Count(l => l.Substring(l.IndexOf(' ') + 1) == line);
 
